@@ -248,6 +248,7 @@ namespace Nagrada3
             this.dataGridView1.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dataGridView1.Columns.AddRange(new DataGridViewColumn[] { this.Column1, this.Column2, this.Column3, this.Column4, this.Column5, this.Column6, this.Column7 });
             this.dataGridView1.DataSource = this.bindingSource1;
+            this.bindingSource1.DataSource = typeof(filter_class);
             style2.Alignment = DataGridViewContentAlignment.MiddleLeft;
             style2.BackColor = SystemColors.Window;
             style2.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0xcc);
@@ -605,6 +606,73 @@ namespace Nagrada3
 
         private void update_itogo_filter()
         {
+        }
+
+        /// <summary>
+        /// Fills the list with a row for each award record of a person, and a row for a person
+        /// with none, through the filter settings; text, when given, is a part of the full name.
+        /// </summary>
+        private void update_filter(string text)
+        {
+            Model1 context = utils.get_context();
+            var query = from c in context.O_Client
+                        join u in context.O_Uchkarta on c.Client_RID equals u.Client_Rid into cards
+                        from u in cards.DefaultIfEmpty()
+                        join n in context.M_Nagr on u.M_NagrID equals n.M_NagrID into nagrs
+                        from n in nagrs.DefaultIfEmpty()
+                        join f in context.O_Factory on u.O_FactoryID equals (Guid?) f.O_FactoryID into factories
+                        from f in factories.DefaultIfEmpty()
+                        join p in context.M_OrgPower on u.M_OrgPowerID equals (int?) p.M_OrgPowerID into powers
+                        from p in powers.DefaultIfEmpty()
+                        join t in context.M_Territory on c.M_TerritoryID equals (Guid?) t.M_TerritoryID into territories
+                        from t in territories.DefaultIfEmpty()
+                        select new { c, u, nagr_name = n.Name, M_NagrVid = (int?) n.M_NagrVidID, factory_name = f.Name, orgpower_name = p.Name, terr = t.Name_Ip };
+            IEnumerable<filter_class> rows = query.AsEnumerable().Select(r => new filter_class {
+                Client_RID = r.c.Client_RID,
+                FIO = (r.c.FstName + " " + r.c.Name + " " + r.c.SecName).Trim(),
+                birthday = r.c.Birthday,
+                terr = r.terr,
+                O_UchKartaID = r.u == null ? (Guid?) null : r.u.O_UchKartaID,
+                M_NagrID = r.u == null ? 0 : r.u.M_NagrID,
+                M_NagrVid = r.M_NagrVid ?? 0,
+                nagr_name = r.nagr_name,
+                DateUkaz = r.u == null ? null : r.u.DateUkaz,
+                NumUkaz = r.u == null ? null : r.u.NumUkaz,
+                O_FactoryID = r.u == null ? null : r.u.O_FactoryID,
+                factory_name = r.factory_name,
+                M_OrgPowerID = r.u == null ? null : r.u.M_OrgPowerID,
+                orgpower_name = r.orgpower_name
+            });
+            rows = rows.Where(r => !r.DateUkaz.HasValue || ((!this.параметры._from.HasValue || r.DateUkaz >= this.параметры._from) && (!this.параметры._to.HasValue || r.DateUkaz <= this.параметры._to)));
+            if (this.параметры.M_NagrID != -1)
+            {
+                rows = rows.Where(r => r.M_NagrID == this.параметры.M_NagrID);
+            }
+            if (this.параметры.M_NagrVidID != -1)
+            {
+                rows = rows.Where(r => r.M_NagrVid == this.параметры.M_NagrVidID);
+            }
+            if (this.параметры.O_FactoryID != Guid.Empty)
+            {
+                rows = rows.Where(r => r.O_FactoryID == this.параметры.O_FactoryID);
+            }
+            if (this.параметры.orgpower_checked_indexes.Count > 0)
+            {
+                rows = rows.Where(r => this.check_pr(r.M_OrgPowerID) || (r.M_OrgPowerID.HasValue && this.параметры.orgpower_checked_indexes.Contains(r.M_OrgPowerID.Value)));
+            }
+            if (!string.IsNullOrEmpty(text))
+            {
+                rows = rows.Where(r => r.FIO.IndexOf(text.Trim(), StringComparison.CurrentCultureIgnoreCase) >= 0);
+            }
+            rows = rows.OrderBy(r => r.FIO);
+            if (this.параметры.показать_500)
+            {
+                rows = rows.Take(500);
+            }
+            List<filter_class> list = rows.ToList();
+            this.bindingSource1.Position = 0;
+            this.bindingSource1.DataSource = list;
+            this.label6.Text = "Итого : " + list.Count;
         }
 
         private void выгрузкаToolStripMenuItem_Click(object sender, EventArgs e)

@@ -4,6 +4,7 @@ namespace Nagrada3 {
     using System.Data;
     using System.Linq;
     using System.Windows.Forms;
+    using nagrada3_vs2010net4cs.Universal_Tables;
 
     
     
@@ -186,6 +187,7 @@ namespace Nagrada3 {
                        where f.M_TerritoryID == terr.M_TerritoryID
                        orderby f.Name
                        select f;
+            this.bindingSourceНаименованиеПредпрятияОрганизации.Position = 0;
             this.bindingSourceНаименованиеПредпрятияОрганизации.DataSource = fact.ToList();
         }
         /// <summary>
@@ -308,6 +310,7 @@ namespace Nagrada3 {
                               where n.M_NagrUchID == ((M_NagrUchIdentity)Node.Tag).M_NagrUchID
                               orderby n.Name, n.Cod
                               select n;
+                this.bindingSourceКлассификатор.Position = 0;
                 this.bindingSourceКлассификатор.DataSource = eduform.ToList();
                 button43.Enabled = true;
                 button44.Enabled = true;
@@ -319,6 +322,7 @@ namespace Nagrada3 {
                               where n.M_NagrUchID == ((M_NagrUchIdentity)Node.Parent.Tag).M_NagrUchID && n.M_NagrKatID == (int)Node.Tag
                               orderby n.Name, n.Cod
                               select n;
+                this.bindingSourceКлассификатор.Position = 0;
                 this.bindingSourceКлассификатор.DataSource = eduform.ToList();
                 button43.Enabled = true;
                 button44.Enabled = true;

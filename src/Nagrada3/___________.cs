@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
-using Nagrada3.Отчеты;
+using Ent;
 
 namespace Nagrada3
 {
@@ -82,6 +82,7 @@ namespace Nagrada3
                             f => f.M_TerritoryID == terr.M_TerritoryID && f.Name.IndexOf(textBox4.Text) >= 0).OrderBy(
                                 f => f.Name);
                 }
+                bindingSourceНаименованиеПредпрятияОрганизации.Position = 0;
                 bindingSourceНаименованиеПредпрятияОрганизации.DataSource = qu.ToList();
                 // The territory tree stays locked while filter text is present. This stops the
                 // selection changing under the filtered list. Whitespace-only text counts as empty

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using Ent;
 using System.Data.Entity.SqlServer;
 
 namespace Nagrada3

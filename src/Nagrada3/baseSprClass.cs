@@ -1,5 +1,3 @@
-using DevExpress.Data;
-using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms;
 
 namespace Nagrada3

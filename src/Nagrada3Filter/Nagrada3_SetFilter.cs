@@ -23,9 +23,7 @@ namespace Nagrada3Filter
         /// </summary>
         public void init()
         {
-            // The date is built as a "dd.MM.yyyy" string, so DateTime.Parse reads it with the
-            // current culture's date order.
-            _from = DateTime.Parse("01." + System.DateTime.Now.Month.ToString().PadLeft(2,'0') + "." + System.DateTime.Now.Year.ToString());
+            _from = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, 1);
             _to = DateTime.Now;
             orgpower_checked_indexes.Clear();
             M_NagrID = -1;
@@ -40,7 +38,7 @@ namespace Nagrada3Filter
         /// </summary>
         public void update_dt()
         {
-            _from = DateTime.Parse("01." + System.DateTime.Now.Month.ToString().PadLeft(2, '0') + "." + System.DateTime.Now.Year.ToString());
+            _from = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, 1);
             _to = DateTime.Now;
         }
 

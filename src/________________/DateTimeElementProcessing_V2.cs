@@ -81,7 +81,7 @@ namespace КалькуляторСтажа
             var fx1 = new NodaTime.LocalDate(dt_el.from.Year, dt_el.from.Month, dt_el.from.Day);
             var fx2 = new NodaTime.LocalDate(nd2.Year, nd2.Month, nd2.Day);
 
-            var period = NodaTime.Period.Between(fx1, fx2, NodaTime.PeriodUnits.YearMonthAndDay);
+            var period = NodaTime.Period.Between(fx1, fx2, NodaTime.PeriodUnits.YearMonthDay);
             dt_el.diff_years = (int)period.Years;
             dt_el.diff_month = (int)period.Months;
             dt_el.diff_days = (int)period.Days;
