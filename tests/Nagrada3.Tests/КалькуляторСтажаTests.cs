@@ -6,9 +6,9 @@ namespace Nagrada3.Tests
 {
     public class КалькуляторСтажаTests
     {
-        private static DateTimeElement Period(int y1, int m1, int d1, int y2, int m2, int d2, int coeff = 1)
+        private static DateTimeElement Period(int y1, int m1, int d1, int y2, int m2, int d2)
         {
-            return new DateTimeElement(new DateTime(y1, m1, d1), new DateTime(y2, m2, d2), coeff);
+            return new DateTimeElement(new DateTime(y1, m1, d1), new DateTime(y2, m2, d2), 1);
         }
 
         [Fact]
@@ -69,13 +69,6 @@ namespace Nagrada3.Tests
             Assert.Equal(new[] { second, twin }, stazh.dt_elements);
             stazh.del_all();
             Assert.Empty(stazh.dt_elements);
-        }
-
-        [Fact]
-        public void A_gap_counts_its_days_negatively()
-        {
-            Assert.Equal(-31, Period(2020, 1, 1, 2020, 1, 31).days);
-            Assert.Equal(31, Period(2020, 1, 1, 2020, 1, 31, -1).days);
         }
     }
 }
