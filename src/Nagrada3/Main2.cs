@@ -606,6 +606,7 @@ namespace Nagrada3
 
         private void update_itogo_filter()
         {
+            this.update_filter(this.textBox1.Text);
         }
 
         /// <summary>

@@ -375,6 +375,7 @@ namespace Nagrada3
                     context_identity.O_Factory.Remove(
                         context_identity.O_Factory.Where(f => f.O_FactoryID == work_factory_id_del).First());
                     context_identity.SaveChanges();
+                    updateНаименованиеПредпрятияОрганизацииDataGrid(treeView3.SelectedNode);
                 }
             }
         }

@@ -156,6 +156,8 @@ namespace Nagrada3.Tests
             Assert.Equal(2, card.M_NagrID);
             Assert.True(card.IsRuk);
             Assert.Equal(1, card.M_OrgPowerID);
+            Assert.Equal("Сидоров Пётр Иванович", Rows(main).Single(r => r.Client_RID == sidorov).FIO);
+            Assert.Equal("Итого : " + Rows(main).Count, Ui.Get<Label>(main, "label6").Text);
         }
 
         [Fact]

@@ -121,6 +121,7 @@ namespace Nagrada3.Tests
             ContextIdentity context = new ContextIdentity();
             Assert.Equal(new[] { target }, context.O_Factory.Select(o => o.O_FactoryID));
             Assert.All(context.O_Uchkarta.ToList(), u => Assert.Equal(target, u.O_FactoryID));
+            Assert.Equal(new[] { target }, List<O_FactoryIdentity>(f, "bindingSourceНаименованиеПредпрятияОрганизации").Select(o => o.O_FactoryID));
         }
 
         [Fact]
