@@ -114,9 +114,9 @@ namespace Nagrada3
                 {
                     return;
                 }
-                // First throws when no client has this key, so the row's key must still exist in
-                // the database.
-                O_Client _client = utils.get_context().O_Client.Where<O_Client>(c => c.Client_RID == (Guid)g_id).First<O_Client>();
+                // A client deleted since the list was read gives null, and the double-click has no
+                // effect.
+                O_Client _client = utils.get_context().O_Client.Where<O_Client>(c => c.Client_RID == (Guid)g_id).FirstOrDefault<O_Client>();
                 if (_client != null)
                 {
                     Карточка карточка1 = new Карточка();

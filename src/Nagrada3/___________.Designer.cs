@@ -355,6 +355,9 @@ namespace Nagrada3 {
                 return;
             }
             try {
+                // The connection stays open until the insert is saved, so that SET IDENTITY_INSERT
+                // and the insert share one session.
+                context_identity.Database.Connection.Open();
                 context_identity.Database.ExecuteSqlCommand("SET IDENTITY_INSERT dbo.M_Nagr ON");
 
                 int key = 0;
@@ -375,6 +378,9 @@ namespace Nagrada3 {
                 work_with_oledb.show_err_exception(ex);
                 return;
             }
+            finally {
+                context_identity.Database.Connection.Close();
+            }
             updateКлассификаторNode(treeView4.SelectedNode);
             updateНаградыКлассификатор();
             tabControl1.SelectedIndex = 14;
@@ -383,6 +389,9 @@ namespace Nagrada3 {
         /// Редактирование записи : Классификация_видов_наград_и_поощрений/[Редактировать]
         /// </summary>
         private void button44_Click(object sender, EventArgs e) {
+            if (bindingSourceКлассификатор.Current == null) {
+                return;
+            }
             НаградыКлассификатор f = new НаградыКлассификатор();
             f.параметры.mode = 1;
             f.параметры.context = context_identity;

@@ -317,10 +317,10 @@ namespace Nagrada3
             e.Effect = DragDropEffects.Copy;
 
             // e.Y is in screen coordinates. Within 40 px of the top edge or 10 px of the bottom
-            // edge, the grid scrolls one row per DragOver event.
-            if (e.Y <= this.PointToScreen(new Point(dataGridView13.Location.X, dataGridView13.Location.Y)).Y + 40)
+            // edge, the grid scrolls one row per DragOver event while there is a row to scroll to.
+            if (e.Y <= this.PointToScreen(new Point(dataGridView13.Location.X, dataGridView13.Location.Y)).Y + 40 && dataGridView13.FirstDisplayedScrollingRowIndex > 0)
                 dataGridView13.FirstDisplayedScrollingRowIndex -= 1;
-            if (e.Y >= this.PointToScreen(new Point(dataGridView13.Location.X + dataGridView13.Width, dataGridView13.Location.Y + dataGridView13.Height)).Y - 10)
+            if (e.Y >= this.PointToScreen(new Point(dataGridView13.Location.X + dataGridView13.Width, dataGridView13.Location.Y + dataGridView13.Height)).Y - 10 && dataGridView13.FirstDisplayedScrollingRowIndex < dataGridView13.RowCount - 1)
                 dataGridView13.FirstDisplayedScrollingRowIndex += 1;
         }
 
@@ -337,6 +337,8 @@ namespace Nagrada3
                     Guid act_o_factory_id =
                         ((IList<O_FactoryIdentity>) bindingSourceНаименованиеПредпрятияОрганизации.DataSource).ToList()
                             [htInfo.RowIndex].O_FactoryID;
+                    if (act_o_factory_id == (Guid) valueFromMouseDown)
+                        return;
                     ПредприятияОрганизации_DragAndDrop dial = new ПредприятияОрганизации_DragAndDrop();
                     dial.v1 = (Guid) valueFromMouseDown;
                     dial.v2 = act_o_factory_id;

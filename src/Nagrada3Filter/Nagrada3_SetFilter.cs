@@ -43,13 +43,14 @@ namespace Nagrada3Filter
         }
 
         /// <summary>
-        /// Indexes are added to this object's own list, and the list reference is not shared with
-        /// the source.
+        /// This object's own list is cleared and refilled with the source's indexes; the list
+        /// reference is not shared with the source.
         /// </summary>
         public void CopyFrom(фильтр_параметры параметры)
         {
             _from = параметры._from;
             _to = параметры._to;
+            orgpower_checked_indexes.Clear();
             foreach (int index in параметры.orgpower_checked_indexes)
             {
                 orgpower_checked_indexes.Add(index);

@@ -161,14 +161,15 @@ namespace КалькуляторСтажа
                 int m = 0;
                 int d = 0;
 
-                // The first call only reads d. Any leftover days are taken off the total before
-                // the second call.
-                var ttt = calc_days_between(dt_elements.Last().to, dt_elements.Last().to, 1, out y, out m, out d, _days, 0);
+                // Each call measures a span of _days days (both ends counted) that ends on the last
+                // period's end. The first call only reads d. Any leftover days are taken off the
+                // total before the second call.
+                var ttt = calc_days_between(dt_elements.Last().to.AddDays(_days + 1), dt_elements.Last().to, 1, out y, out m, out d, _days, 0);
                 if (d > 0)
                 {
                     _days += -d;
                 }
-                ttt = calc_days_between(dt_elements.Last().to, dt_elements.Last().to, 1, out y, out m, out d, _days);
+                ttt = calc_days_between(dt_elements.Last().to.AddDays(_days + 1), dt_elements.Last().to, 1, out y, out m, out d, _days);
 
                 return string.Format("{0} года, {1} месяцы, {2} дни", (-y).ToString(), (-m).ToString(), (-d).ToString());
             }

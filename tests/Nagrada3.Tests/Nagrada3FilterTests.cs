@@ -35,6 +35,7 @@ namespace Nagrada3.Tests
             source.M_NagrID = 7;
             source.orgpower_checked_indexes.Add(2);
             фильтр_параметры copy = new фильтр_параметры();
+            copy.orgpower_checked_indexes.Add(9);
             copy.CopyFrom(source);
             source.orgpower_checked_indexes.Add(4);
             Assert.Equal(new[] { 2 }, copy.orgpower_checked_indexes);

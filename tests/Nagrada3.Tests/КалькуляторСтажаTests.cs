@@ -23,7 +23,7 @@ namespace Nagrada3.Tests
             Assert.Equal("1;7;0", stazh.recalc_elapsedtime3());
             Assert.Equal("1 года, 7 месяцы, 7 дни", stazh.recalc_elapsedtime2());
             Assert.Equal("1 лет, 6 мес, 30 дн", stazh.recalc_elapsedtime_approximate());
-            Assert.Equal("0 года, 0 месяцы, 1 дни", stazh.recalc_elapsedtime());
+            Assert.Equal("1 года, 6 месяцы, 29 дни", stazh.recalc_elapsedtime());
         }
 
         [Fact]

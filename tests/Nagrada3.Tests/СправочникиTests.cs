@@ -113,11 +113,24 @@ namespace Nagrada3.Tests
             TreeView tree = Tree(f, "treeView3");
             tree.SelectedNode = tree.Nodes[0].Nodes[0];
             DataGridView grid = Ui.Get<DataGridView>(f, "dataGridView13");
+            // Dragged over the top edge, then twice over the bottom edge, the grid scrolls only
+            // within its two rows.
+            Assert.Equal(new[] { 0, 1, 1 }, new[] { 0, 10000, 10000 }.Select(y =>
+            {
+                Ui.Call(grid, "OnDragOver", new DragEventArgs(new DataObject(), 0, 0, y, DragDropEffects.Copy, DragDropEffects.Copy));
+                return grid.FirstDisplayedScrollingRowIndex;
+            }).ToArray());
             Ui.Set(f, "valueFromMouseDown", (Guid?)dragged);
-            Rectangle cell = grid.GetCellDisplayRectangle(0, 0, false);
-            Point drop = grid.PointToScreen(new Point(cell.X + 5, cell.Y + 5));
+            // Dropped on its own row ("Завод №1" is the second), it opens no dialog: this answer is
+            // for the drop on its duplicate.
             Ui.Answer<ПредприятияОрганизации_DragAndDrop>(d => Ui.Get<Button>(d, "button1").PerformClick());
-            Ui.Call(grid, "OnDragDrop", new DragEventArgs(new DataObject(), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+            foreach (int row in new[] { 1, 0 })
+            {
+                Rectangle cell = grid.GetCellDisplayRectangle(0, row, false);
+                Point drop = grid.PointToScreen(new Point(cell.X + 5, cell.Y + 5));
+                Ui.Call(grid, "OnDragDrop", new DragEventArgs(new DataObject(), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal(1 + row, new ContextIdentity().O_Factory.Count());
+            }
             ContextIdentity context = new ContextIdentity();
             Assert.Equal(new[] { target }, context.O_Factory.Select(o => o.O_FactoryID));
             Assert.All(context.O_Uchkarta.ToList(), u => Assert.Equal(target, u.O_FactoryID));
@@ -141,7 +154,11 @@ namespace Nagrada3.Tests
                 Ui.Get<ComboBox>(d, "comboBox1").SelectedIndex = 1;
                 d.AcceptButton.PerformClick();
             });
+            string log = "";
+            Ui.Get<ContextIdentity>(f, "context_identity").Database.Log = line => log += line;
             Click(f, "button43");
+            int on = log.IndexOf("M_Nagr ON"), off = log.IndexOf("M_Nagr OFF");
+            Assert.DoesNotContain("Closed connection", log.Substring(on, off - on));
             M_NagrIdentity added = new ContextIdentity().M_Nagr.Single(n => n.Name == "Медаль Ушакова");
             Assert.Equal(8, added.M_NagrID);
             Assert.Equal(new object[] { 2, 1, 1, 1, "М-1" }, new object[] { added.M_NagrKatID, added.M_NagrUchID, added.M_NagrVidID, added.M_NagrVidRealizID, added.Cod });
@@ -162,6 +179,9 @@ namespace Nagrada3.Tests
             Ui.AnswerMessageBox(DialogResult.OK);
             Click(f, "button45");
             Assert.Equal(new[] { 7 }, new ContextIdentity().M_Nagr.Select(n => n.M_NagrID));
+
+            tree.SelectedNode = tree.Nodes[1].Nodes[0].Nodes[0];
+            Click(f, "button44");
         }
 
         [Fact]
