@@ -9,7 +9,8 @@ namespace Nagrada3
 {
     /// <summary>
     /// The reference-books window: its controls, the start and the route points. The handlers
-    /// stand in ___________.cs and ___________.Designer.cs.
+    /// stand in Справочники.Вкладки.cs (territories, organisations, classifier, routes) and
+    /// Справочники.МО_DragAndDrop.cs (municipal formations, organisation search and merge).
     /// </summary>
     public partial class Справочники : Form
     {
