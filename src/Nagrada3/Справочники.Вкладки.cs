@@ -87,7 +87,7 @@ namespace Nagrada3 {
                 textBox3.Text = ter.Name_Dp;
                 textBox1.Text = ter.OKATO;
                 try {
-                    numericUpDown1.Value = (decimal)ter.Order.Value;
+                    numericUpDown1.Value = ter.Order.Value;
                 }
                 catch {
                     numericUpDown1.Value = 0;
@@ -298,7 +298,7 @@ namespace Nagrada3 {
                 button45.Enabled = false;
                 return;
             }
-            if (Node.Tag is int && ((TreeNode)Node.Parent).Tag is M_NagrVidIdentity) {
+            if (Node.Tag is int && Node.Parent.Tag is M_NagrVidIdentity) {
                 bindingSourceКлассификатор.DataSource = null;
                 button43.Enabled = false;
                 button44.Enabled = false;
@@ -306,24 +306,24 @@ namespace Nagrada3 {
                 return;
             }
             if (Node.Tag is M_NagrUchIdentity) {
-                var eduform = from n in context_identity.M_Nagr
+                var nagrs = from n in context_identity.M_Nagr
                               where n.M_NagrUchID == ((M_NagrUchIdentity)Node.Tag).M_NagrUchID
                               orderby n.Name, n.Cod
                               select n;
                 this.bindingSourceКлассификатор.Position = 0;
-                this.bindingSourceКлассификатор.DataSource = eduform.ToList();
+                this.bindingSourceКлассификатор.DataSource = nagrs.ToList();
                 button43.Enabled = true;
                 button44.Enabled = true;
                 button45.Enabled = true;
                 return;
             }
-            if (Node.Tag is int && ((TreeNode)Node.Parent).Tag is M_NagrUchIdentity) {
-                var eduform = from n in context_identity.M_Nagr
+            if (Node.Tag is int && Node.Parent.Tag is M_NagrUchIdentity) {
+                var nagrs = from n in context_identity.M_Nagr
                               where n.M_NagrUchID == ((M_NagrUchIdentity)Node.Parent.Tag).M_NagrUchID && n.M_NagrKatID == (int)Node.Tag
                               orderby n.Name, n.Cod
                               select n;
                 this.bindingSourceКлассификатор.Position = 0;
-                this.bindingSourceКлассификатор.DataSource = eduform.ToList();
+                this.bindingSourceКлассификатор.DataSource = nagrs.ToList();
                 button43.Enabled = true;
                 button44.Enabled = true;
                 button45.Enabled = true;
@@ -340,12 +340,12 @@ namespace Nagrada3 {
             M_NagrUchIdentity u = null;
             M_NagrVidIdentity v = null;
             if (treeView4.SelectedNode.Tag is int) {
-                u = (M_NagrUchIdentity)((TreeNode)treeView4.SelectedNode.Parent).Tag;
-                v = (M_NagrVidIdentity)((TreeNode)treeView4.SelectedNode.Parent.Parent.Parent).Tag;
+                u = (M_NagrUchIdentity)treeView4.SelectedNode.Parent.Tag;
+                v = (M_NagrVidIdentity)treeView4.SelectedNode.Parent.Parent.Parent.Tag;
             }
             else {
                 u = (M_NagrUchIdentity)treeView4.SelectedNode.Tag;
-                v = (M_NagrVidIdentity)((TreeNode)treeView4.SelectedNode.Parent.Parent).Tag;
+                v = (M_NagrVidIdentity)treeView4.SelectedNode.Parent.Parent.Tag;
             }
             f.параметры.nagr.M_NagrVidRealiz = context_identity.M_NagrVidRealiz.First();
             f.параметры.nagr.M_NagrUch = u;
@@ -400,7 +400,7 @@ namespace Nagrada3 {
             if (f.параметры.result == DialogResult.Cancel) {
                 return;
             }
-            var nk1 = context_identity.M_Nagr.Where(n => n.M_NagrID == f.параметры.nagr.M_NagrID).First();
+            context_identity.M_Nagr.Where(n => n.M_NagrID == f.параметры.nagr.M_NagrID).First();
             context_identity.SaveChanges();
             updateКлассификаторNode(treeView4.SelectedNode);
             updateНаградыКлассификатор();
@@ -417,10 +417,9 @@ namespace Nagrada3 {
                 return;
             }
             try {
-                var patsless = new M_NagrIdentity();
-                var binding_edu = bindingSourceКлассификатор.Current as M_NagrIdentity;
-                patsless = context_identity.M_Nagr.Where(edu => edu.M_NagrID == binding_edu.M_NagrID).First();
-                context_identity.M_Nagr.Remove(patsless);
+                var current = bindingSourceКлассификатор.Current as M_NagrIdentity;
+                var nagr = context_identity.M_Nagr.Where(n => n.M_NagrID == current.M_NagrID).First();
+                context_identity.M_Nagr.Remove(nagr);
                 context_identity.SaveChanges();
             }
             catch (Exception ex) {
@@ -452,8 +451,7 @@ namespace Nagrada3 {
             if (f.параметры.result == DialogResult.Cancel) {
                 return;
             }
-            M_PointMarshrutIdentity p = new M_PointMarshrutIdentity(); 
-            p = f.параметры.point_marshrut;
+            M_PointMarshrutIdentity p = f.параметры.point_marshrut;
             p.M_NagrVidID = ((M_NagrVidIdentity)treeView5.SelectedNode.Tag).M_NagrVidID;
             context_identity.M_PointMarshrut.Add(p);
             context_identity.SaveChanges();
@@ -465,17 +463,17 @@ namespace Nagrada3 {
                 return;
             }
             МаршрутыСогласования f = new МаршрутыСогласования();
-            var v = bindingSourceМаршрутСогласования.Current;
-            System.Reflection.PropertyInfo propertyInfo = v.GetType().GetProperty("M_PointMarshrutID"); 
-            var o = propertyInfo.GetValue(v, null);
+            var current = bindingSourceМаршрутСогласования.Current;
+            System.Reflection.PropertyInfo propertyInfo = current.GetType().GetProperty("M_PointMarshrutID");
+            var id = propertyInfo.GetValue(current, null);
             f.параметры.context = context_identity;
             f.параметры.mode = 1;
-            f.параметры.point_marshrut = context_identity.M_PointMarshrut.Where(pm => pm.M_PointMarshrutID == (int)o).First();
+            f.параметры.point_marshrut = context_identity.M_PointMarshrut.Where(pm => pm.M_PointMarshrutID == (int)id).First();
             f.ShowDialog();
             if (f.параметры.result == DialogResult.Cancel) {
                 return;
             }
-            var humsud1 = context_identity.M_PointMarshrut.Where(n => n.M_PointMarshrutID == f.параметры.point_marshrut.M_PointMarshrutID).First();
+            context_identity.M_PointMarshrut.Where(n => n.M_PointMarshrutID == f.параметры.point_marshrut.M_PointMarshrutID).First();
             context_identity.SaveChanges();
             updateМаршрутыСогласования(treeView5.SelectedNode);
         }

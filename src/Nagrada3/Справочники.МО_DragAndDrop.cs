@@ -25,15 +25,14 @@ namespace Nagrada3
                                 MessageBoxIcon.Question) == DialogResult.Cancel) return;
             try
             {
-                M_PointMarshrutIdentity ob = new M_PointMarshrutIdentity();
-                object q = bindingSourceМаршрутСогласования.Current;
+                object current = bindingSourceМаршрутСогласования.Current;
                 // The current item's type is not fixed here, so the key is read by name. The item
                 // must have an int property called M_PointMarshrutID. A missing property or a
                 // different type throws, and the catch below reports it.
-                PropertyInfo o = q.GetType().GetProperty("M_PointMarshrutID");
-                object u = o.GetValue(q, null);
+                PropertyInfo property = current.GetType().GetProperty("M_PointMarshrutID");
+                object id = property.GetValue(current, null);
                 M_PointMarshrutIdentity po =
-                    context_identity.M_PointMarshrut.Where(edu => edu.M_PointMarshrutID == (int) u).First();
+                    context_identity.M_PointMarshrut.Where(pm => pm.M_PointMarshrutID == (int) id).First();
                 // The point is kept in the table: deleting it means raising PointGroupNumber by
                 // 1000 and saving. A group number of 3 becomes 1003, and each further delete of
                 // the same row adds another 1000.
@@ -52,7 +51,7 @@ namespace Nagrada3
         {
             if (textBox4.Text.Trim().Length > 0)
             {
-                IOrderedQueryable<O_FactoryIdentity> qu = null;
+                IOrderedQueryable<O_FactoryIdentity> factories = null;
                 M_TerritoryIdentity terr = null;
                 try
                 {
@@ -65,11 +64,11 @@ namespace Nagrada3
                 }
                 if (terr == null)
                 {
-                    qu = context_identity.O_Factory.Where(f => f.Name.IndexOf(textBox4.Text) >= 0).OrderBy(f => f.Name);
+                    factories = context_identity.O_Factory.Where(f => f.Name.IndexOf(textBox4.Text) >= 0).OrderBy(f => f.Name);
                 }
                 else if (terr.ParentID == null)
                 {
-                    qu =
+                    factories =
                         context_identity.O_Factory.Where(
                             f =>
                             (f.M_TerritoryID == terr.M_TerritoryID || f.M_Territory.ParentID == terr.M_TerritoryID) &&
@@ -77,13 +76,13 @@ namespace Nagrada3
                 }
                 else
                 {
-                    qu =
+                    factories =
                         context_identity.O_Factory.Where(
                             f => f.M_TerritoryID == terr.M_TerritoryID && f.Name.IndexOf(textBox4.Text) >= 0).OrderBy(
                                 f => f.Name);
                 }
                 bindingSourceНаименованиеПредпрятияОрганизации.Position = 0;
-                bindingSourceНаименованиеПредпрятияОрганизации.DataSource = qu.ToList();
+                bindingSourceНаименованиеПредпрятияОрганизации.DataSource = factories.ToList();
                 // The territory tree stays locked while filter text is present. This stops the
                 // selection changing under the filtered list. Whitespace-only text counts as empty
                 // and unlocks the tree.
@@ -150,8 +149,8 @@ namespace Nagrada3
                     // The tree has only two levels, because adding is refused under a child node.
                     // Removing a root's direct children therefore covers the whole subtree. For a
                     // child node this query finds nothing.
-                    var q = from m in newcontext.M_MunObr where m.IDParent == mo.M_MunObrID select m;
-                    foreach (M_MunObr mm in q)
+                    var children = from m in newcontext.M_MunObr where m.IDParent == mo.M_MunObrID select m;
+                    foreach (M_MunObr mm in children)
                     {
                         newcontext.M_MunObr.Remove(mm);
                     }
@@ -364,13 +363,13 @@ namespace Nagrada3
                     // Cards and representations are moved to the kept organisation before the
                     // duplicate is removed. A single SaveChanges then commits the reassignment and
                     // the deletion together.
-                    var qu = context_identity.O_Uchkarta.Where(u=>u.O_FactoryID==work_factory_id_del);
-                    foreach (O_UchkartaIdentity ff in qu)
+                    var cards = context_identity.O_Uchkarta.Where(u=>u.O_FactoryID==work_factory_id_del);
+                    foreach (O_UchkartaIdentity card in cards)
                     {
-                        ff.O_FactoryID = work_factory_id_save;
+                        card.O_FactoryID = work_factory_id_save;
                     }
-                    var qu2 = context_identity.O_Representation.Where(r => r.O_FactoryID == work_factory_id_del);
-                    foreach (O_RepresentationIdentity r in qu2)
+                    var representations = context_identity.O_Representation.Where(r => r.O_FactoryID == work_factory_id_del);
+                    foreach (O_RepresentationIdentity r in representations)
                     {
                         r.O_FactoryID = work_factory_id_save;
                     }
