@@ -116,13 +116,12 @@ namespace Nagrada3
                 }
                 // A client deleted since the list was read gives null, and the double-click has no
                 // effect.
-                O_Client _client = utils.get_context().O_Client.Where<O_Client>(c => c.Client_RID == (Guid)g_id).FirstOrDefault<O_Client>();
+                O_Client _client = utils.get_context().O_Client.Where(c => c.Client_RID == (Guid)g_id).FirstOrDefault();
                 if (_client != null)
                 {
-                    Карточка карточка1 = new Карточка();
-                    карточка1.Параметры.mode = 1;
-                    карточка1.Параметры.o_client = _client;
-                    Карточка карточка = карточка1;
+                    Карточка карточка = new Карточка();
+                    карточка.Параметры.mode = 1;
+                    карточка.Параметры.o_client = _client;
                     карточка.ShowDialog();
                     // The grid totals are refreshed only when the card was not cancelled.
                     if (карточка.Параметры.result != DialogResult.Cancel)
@@ -495,9 +494,8 @@ namespace Nagrada3
         private void toolStripButton1_Click(object sender, EventArgs e)
         {
             Model1 context = utils.get_context();
-            Guid empty = Guid.Empty;
-            Новый_физ_лицо новый_физ_лицо1 = new Новый_физ_лицо();
-            Новый_физ_лицо новый_физ_лицо = новый_физ_лицо1;
+            Guid client_rid = Guid.Empty;
+            Новый_физ_лицо новый_физ_лицо = new Новый_физ_лицо();
             новый_физ_лицо.ShowDialog();
             if (новый_физ_лицо.параметры.result != DialogResult.Cancel)
             {
@@ -508,7 +506,7 @@ namespace Nagrada3
                     context.O_Client.Add(новый_физ_лицо.параметры.client);
                     // The new client's key is read before saving so that, after the list is
                     // reloaded, the same card can be found and selected.
-                    empty = новый_физ_лицо.параметры.client.Client_RID;
+                    client_rid = новый_физ_лицо.параметры.client.Client_RID;
                     context.SaveChanges();
                 }
                 catch (Exception exception)
@@ -525,9 +523,9 @@ namespace Nagrada3
                 if (this.bindingSource1.DataSource != null)
                 {
                     // This cast requires the binding source to hold a sequence of filter_class.
-                    foreach (filter_class class1 in (IEnumerable<filter_class>) this.bindingSource1.DataSource)
+                    foreach (filter_class row in (IEnumerable<filter_class>) this.bindingSource1.DataSource)
                     {
-                        if (class1.Client_RID == empty)
+                        if (row.Client_RID == client_rid)
                         {
                             break;
                         }
@@ -552,30 +550,30 @@ namespace Nagrada3
                     Model1 context = utils.get_context();
                     // The selected row's Client_RID must exist in O_Client, since First throws
                     // when nothing matches.
-                    client = context.O_Client.Where<O_Client>(c => c.Client_RID == o_ClientRid).First<O_Client>();
+                    client = context.O_Client.Where(c => c.Client_RID == o_ClientRid).First();
                     // Linked records are removed child first: representation points, then
                     // representations, then account cards, then the client. Each step is saved
                     // before the next, so no saved row is left pointing at a deleted parent.
                     // Moving a step earlier would delete a parent while its children still
                     // reference it.
-                    IQueryable<O_Representation> queryable = context.O_Representation.Where<O_Representation>(r => r.Client_Rid == client.Client_RID);
-                    foreach (O_Representation representation in queryable)
+                    IQueryable<O_Representation> representations = context.O_Representation.Where(r => r.Client_Rid == client.Client_RID);
+                    foreach (O_Representation representation in representations)
                     {
-                        foreach (O_RepresentationPoint point in context.O_RepresentationPoint.Where<O_RepresentationPoint>(rp => rp.O_RepresentationID == representation.O_RepresentationID))
+                        foreach (O_RepresentationPoint point in context.O_RepresentationPoint.Where(rp => rp.O_RepresentationID == representation.O_RepresentationID))
                         {
                             context.O_RepresentationPoint.Remove(point);
                         }
                     }
                     context.SaveChanges();
-                    // The queryable is run again here rather than reused from memory. It still
+                    // The query is run again here rather than reused from memory. It still
                     // returns the client's representations, because only their points have been
                     // removed so far.
-                    foreach (O_Representation representation2 in queryable)
+                    foreach (O_Representation representation in representations)
                     {
-                        context.O_Representation.Remove(representation2);
+                        context.O_Representation.Remove(representation);
                     }
                     context.SaveChanges();
-                    foreach (O_Uchkarta uchkarta in context.O_Uchkarta.Where<O_Uchkarta>(uc => uc.Client_Rid == client.Client_RID))
+                    foreach (O_Uchkarta uchkarta in context.O_Uchkarta.Where(uc => uc.Client_Rid == client.Client_RID))
                     {
                         context.O_Uchkarta.Remove(uchkarta);
                     }
@@ -589,15 +587,15 @@ namespace Nagrada3
 
         private void toolStripButton3_Click(object sender, EventArgs e)
         {
-            Отчеты отчеты1 = new Отчеты();
+            Отчеты отчеты = new Отчеты();
             // The report period is copied into the dialog and copied back after it closes,
             // whatever the result. The last chosen period is therefore kept for the next opening
             // of the reports.
-            отчеты1.отчет_параметры.from = this.отчеты_параметры.from;
-            отчеты1.отчет_параметры.to = this.отчеты_параметры.to;
-            отчеты1.ShowDialog();
-            this.отчеты_параметры.from = отчеты1.отчет_параметры.from;
-            this.отчеты_параметры.to = отчеты1.отчет_параметры.to;
+            отчеты.отчет_параметры.from = this.отчеты_параметры.from;
+            отчеты.отчет_параметры.to = this.отчеты_параметры.to;
+            отчеты.ShowDialog();
+            this.отчеты_параметры.from = отчеты.отчет_параметры.from;
+            this.отчеты_параметры.to = отчеты.отчет_параметры.to;
         }
 
         private void toolStripButton4_Click(object sender, EventArgs e)
