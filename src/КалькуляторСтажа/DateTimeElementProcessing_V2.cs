@@ -82,9 +82,9 @@ namespace КалькуляторСтажа
             var fx2 = new NodaTime.LocalDate(nd2.Year, nd2.Month, nd2.Day);
 
             var period = NodaTime.Period.Between(fx1, fx2, NodaTime.PeriodUnits.YearMonthDay);
-            dt_el.diff_years = (int)period.Years;
-            dt_el.diff_month = (int)period.Months;
-            dt_el.diff_days = (int)period.Days;
+            dt_el.diff_years = period.Years;
+            dt_el.diff_month = period.Months;
+            dt_el.diff_days = period.Days;
 
             dt_el.Tag = Guid.NewGuid();
             dt_elements.Add(dt_el);
@@ -164,12 +164,12 @@ namespace КалькуляторСтажа
                 // Each call measures a span of _days days (both ends counted) that ends on the last
                 // period's end. The first call only reads d. Any leftover days are taken off the
                 // total before the second call.
-                var ttt = calc_days_between(dt_elements.Last().to.AddDays(_days + 1), dt_elements.Last().to, 1, out y, out m, out d, _days, 0);
+                calc_days_between(dt_elements.Last().to.AddDays(_days + 1), dt_elements.Last().to, 1, out y, out m, out d, _days, 0);
                 if (d > 0)
                 {
                     _days += -d;
                 }
-                ttt = calc_days_between(dt_elements.Last().to.AddDays(_days + 1), dt_elements.Last().to, 1, out y, out m, out d, _days);
+                calc_days_between(dt_elements.Last().to.AddDays(_days + 1), dt_elements.Last().to, 1, out y, out m, out d, _days);
 
                 return string.Format("{0} года, {1} месяцы, {2} дни", (-y).ToString(), (-m).ToString(), (-d).ToString());
             }
@@ -240,7 +240,7 @@ namespace КалькуляторСтажа
             // reduced again here.
             while ( _m > 11 )
             {
-                _y_lost2 = _m / 12; ;
+                _y_lost2 = _m / 12;
                 _m = _m - 12 * _y_lost2;
             }
             _y = _y + _y_lost + _y_lost2;
@@ -250,11 +250,11 @@ namespace КалькуляторСтажа
 
         private int calc_days_between(DateTime from, DateTime to, int coeff, out int y, out int m, out int d, int from_delta = 0, int to_delta = 0)
         {
-            var ttt = new Itenso.TimePeriod.DateDiff(to.Date.AddDays(1), from.Date);
-            y = ttt.ElapsedYears;
-            m = ttt.ElapsedMonths;
-            d = ttt.ElapsedDays;
-            return ttt.Days * coeff;
+            var diff = new Itenso.TimePeriod.DateDiff(to.Date.AddDays(1), from.Date);
+            y = diff.ElapsedYears;
+            m = diff.ElapsedMonths;
+            d = diff.ElapsedDays;
+            return diff.Days * coeff;
         }
 
         /// <summary>
@@ -277,7 +277,7 @@ namespace КалькуляторСтажа
             y = 0;
             m = 0;
             d = 0;
-            var ttt = calc_days_between(dt_elements.Last().to, dt_elements.Last().to, 1, out y, out m, out d, _days);
+            calc_days_between(dt_elements.Last().to, dt_elements.Last().to, 1, out y, out m, out d, _days);
 
             return GetAgeText(_days);
         }
